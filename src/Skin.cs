@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Skin : MonoBehaviour
+{
+    public GameObject inTutorialObjects;
+    public GameObject outTutorialObjects;
+}
