@@ -6,7 +6,7 @@ public class GUI_Ingame : MonoBehaviour
     public static GUI_Ingame Instance;
     public TextMesh textScore;
     
-    #region left walls setup
+    #region side walls setup
     public Transform redLineLeft;
     public Transform redLineRight;
     #endregion
